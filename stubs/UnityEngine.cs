@@ -167,7 +167,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform;
         public static string version = typeof(Application).Assembly.GetName().Version.ToString(2);
     }
 

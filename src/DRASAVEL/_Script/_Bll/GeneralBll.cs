@@ -6,14 +6,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>
-/// The start page's rules. Saved: CheckPoint (level reached), Music, PeopleProps (chosen prop), ChooseAdv.
-/// </summary>
+// The start page's rules. Saved: CheckPoint (level reached), Music, PeopleProps (chosen prop), ChooseAdv.
 public static class GeneralBll
 {
-    /// <summary>
-    /// First launch: level 1 is open.
-    /// </summary>
+    // First launch: level 1 is open.
     public static void Page_start()
     {
         if (PlayerPrefs.GetInt("CheckPoint") == 0)
@@ -22,9 +18,7 @@ public static class GeneralBll
         }
     }
 
-    /// <summary>
-    /// The buttons of the levels reached (1..level) show sprite.
-    /// </summary>
+    // The buttons of the levels reached (1..level) show sprite.
     public static void ShowCheck(int level, Button[] buttons, Sprite sprite)
     {
         for (int i = 0; i < level && i < buttons.Length; i++)
@@ -44,9 +38,7 @@ public static class GeneralBll
         title.text = PlayerPrefs.GetInt("CheckPoint").ToString();
     }
 
-    /// <summary>
-    /// Opens the page and fades it in.
-    /// </summary>
+    // Opens the page and fades it in.
     public static void Show(GameObject page, AudioSource audio)
     {
         audio.Play();
@@ -61,25 +53,19 @@ public static class GeneralBll
         obj.GetComponent<Text>().text = Application.version;
     }
 
-    /// <summary>
-    /// Marks the saved prop among the children of props.
-    /// </summary>
+    // Marks the saved prop among the children of props.
     public static void Load_Props(GameObject props)
     {
         Colors(props.transform, "Props" + PlayerPrefs.GetInt("PeopleProps"));
     }
 
-    /// <summary>
-    /// True when the prop's number is above the level reached: not carried yet.
-    /// </summary>
+    // True when the prop's number is above the level reached: not carried yet.
     public static bool Numeric_comparison_Porps(string name)
     {
         return int.Parse(name.Replace("Props", "")) > PlayerPrefs.GetInt("CheckPoint");
     }
 
-    /// <summary>
-    /// True for a prop given only after an ad, while no ad was watched.
-    /// </summary>
+    // True for a prop given only after an ad, while no ad was watched.
     public static bool ChooseProps_IsHide(GameObject prop)
     {
         return prop.tag == "Adv" && PlayerPrefs.GetInt("ChooseAdv") != 2;
@@ -96,9 +82,7 @@ public static class GeneralBll
         Colors(prop.transform.parent, prop.name);
     }
 
-    /// <summary>
-    /// Fades the page out; StartPage.Update then hides it.
-    /// </summary>
+    // Fades the page out; StartPage.Update then hides it.
     public static void HideChange(GameObject page, AudioSource audio)
     {
         audio.Play();
@@ -110,9 +94,7 @@ public static class GeneralBll
         GeneralInterface.hide_active(page);
     }
 
-    /// <summary>
-    /// True when the button's level is above the level reached: locked.
-    /// </summary>
+    // True when the button's level is above the level reached: locked.
     public static bool Numeric_comparison_CheckPoint(GameObject button)
     {
         return General.Query_Value(typeof(PageEnum.Pagename), button.name) > PlayerPrefs.GetInt("CheckPoint");
