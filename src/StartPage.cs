@@ -70,7 +70,7 @@ public class StartPage : MonoBehaviour
     public void ChooseProps(GameObject gameobject)
     {
         //查看页面上是否超出所携带的道具
-        if (GeneralBll.Numeric_comparison_Porps(gameobject.name))
+        if (GeneralBll.Numeric_comparison_Props(gameobject.name))
         {
             // propsAndTitle needs at least four entries, because indexes 2 and 3 are used here and
             // in CheckPoint.
@@ -157,7 +157,7 @@ public class StartPage : MonoBehaviour
         }
         else
         {
-            GeneralBll.CheckePoint(Assets.DRASAVEL._Script._Dal.General.Query_Value(typeof(Assets._Script.General.PageEnum.Pagename), gameobject.name), gameObject,Audio);
+            GeneralBll.CheckPoint(Assets.DRASAVEL._Script._Dal.General.Query_Value(typeof(Assets._Script.General.PageEnum.Pagename), gameobject.name), gameObject,Audio);
         }
     }
     /// <summary>

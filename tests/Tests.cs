@@ -180,9 +180,9 @@ public class Tests
         Program.Click("Adv", "on_show_ad_btn_click");
         Program.Click("Adv", "on_show_ad_btn_click");
         Assert.Equal(2, Lines().Count(l => l.text.Contains("completed")));
-        Ad_control.instcance.HandleShowResult(ShowResult.Skipped);
+        Ad_control.instance.HandleShowResult(ShowResult.Skipped);
         Assert.Contains("skipped", Lines().Last().text);
-        Ad_control.instcance.HandleShowResult(ShowResult.Failed);
+        Ad_control.instance.HandleShowResult(ShowResult.Failed);
         Assert.Contains("failed", Lines().Last().text);
     }
 

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 namespace rensarix.ad
 {
     public class Ad_control : MonoBehaviour {
-        public static Ad_control instcance;
+        public static Ad_control instance;
 
         [Header("testMode")]
         private bool testMode = false;
@@ -32,7 +32,7 @@ namespace rensarix.ad
         void Awake()
         {
             // Set in Awake so other components can use it from their own Start.
-            instcance = this;
+            instance = this;
             // 根据平台判断 gameId
             if (Application.platform == RuntimePlatform.Android)
             {
@@ -61,14 +61,14 @@ namespace rensarix.ad
             // Shared by every polling chain, so only one show_ad should run at a time.
             timeout_timer = 0;
             loading_circle.Loading_circle.waiting();
-            StartCoroutine(show_video_sysc());
+            StartCoroutine(show_video_async());
         }
 
         /// <summary>
         /// 显示广告的协程
         /// </summary>
-        /// <returns>The video sysc.</returns>
-        IEnumerator show_video_sysc() {
+        /// <returns>The video async.</returns>
+        IEnumerator show_video_async() {
             // The ad is shown only when the SDK is initialized and the placement is ready; the
             // spinner closes either way.
             if (Advertisement.isInitialized && Advertisement.IsReady(placementId)) {
@@ -90,7 +90,7 @@ namespace rensarix.ad
                 yield return new WaitForSeconds(ad_interval_time);
                 // Each retry starts a fresh coroutine rather than looping, so the first check
                 // happens immediately.
-                StartCoroutine(show_video_sysc());
+                StartCoroutine(show_video_async());
             }
         }
 

@@ -8,12 +8,12 @@ namespace rensarix.ad
         {
 			// Must precede the subscriptions, or earlier clicks' handlers fire again and the
 			// reward repeats.
-			Ad_control.instcance.remove_all_self_event(); //clear all self event
+			Ad_control.instance.remove_all_self_event(); //clear all self event
 			// All three are attached before show_ad because they are raised without null checks.
-			Ad_control.instcance.completed_event += completed_event;
-			Ad_control.instcance.skipped_event += skipped_event;
-			Ad_control.instcance.failed_event += failed_event;
-            Ad_control.instcance.show_ad();
+			Ad_control.instance.completed_event += completed_event;
+			Ad_control.instance.skipped_event += skipped_event;
+			Ad_control.instance.failed_event += failed_event;
+            Ad_control.instance.show_ad();
         }
 
         public void completed_event()

@@ -26,13 +26,13 @@ namespace rensarix.loading_circle
             CanvasGroup canvas_group = obj.GetComponent<CanvasGroup>();
 
             float duration = fade_time;
-            float elaspedTime = 0;
+            float elapsedTime = 0;
 
             // The last frame can overshoot duration; Lerp clamps t to the target.
-            while (elaspedTime <= duration)
+            while (elapsedTime <= duration)
             {
-                elaspedTime += Time.deltaTime;
-                float t = Mathf.Lerp(from, to, elaspedTime / duration);
+                elapsedTime += Time.deltaTime;
+                float t = Mathf.Lerp(from, to, elapsedTime / duration);
                 canvas_group.alpha = t;
                 yield return null;
             }
@@ -51,12 +51,12 @@ namespace rensarix.loading_circle
             CanvasGroup canvas_group = obj.GetComponent<CanvasGroup>();
 
             float duration = fade_time;
-            float elaspedTime = 0;
+            float elapsedTime = 0;
 
-            while (elaspedTime <= duration)
+            while (elapsedTime <= duration)
             {
-                elaspedTime += Time.deltaTime;
-                float t = Mathf.Lerp(from, to, elaspedTime / duration);
+                elapsedTime += Time.deltaTime;
+                float t = Mathf.Lerp(from, to, elapsedTime / duration);
                 canvas_group.alpha = t;
                 yield return null;
             }
@@ -65,25 +65,25 @@ namespace rensarix.loading_circle
         /// <summary>
         /// Deactivates after the fade, then optionally destroys the object.
         /// </summary>
-        public static IEnumerator hide(GameObject obj, bool is_destory = false)
+        public static IEnumerator hide(GameObject obj, bool is_destroy = false)
         {
             float from = 1;
             float to = 0;
             CanvasGroup canvas_group = obj.GetComponent<CanvasGroup>();
 
             float duration = fade_time;
-            float elaspedTime = 0;
+            float elapsedTime = 0;
 
-            while (elaspedTime <= duration)
+            while (elapsedTime <= duration)
             {
-                elaspedTime += Time.deltaTime;
-                float t = Mathf.Lerp(from, to, elaspedTime / duration);
+                elapsedTime += Time.deltaTime;
+                float t = Mathf.Lerp(from, to, elapsedTime / duration);
                 canvas_group.alpha = t;
                 yield return null;
             }
             canvas_group.alpha = to;
             obj.SetActive(false);
-            if (is_destory)
+            if (is_destroy)
             {
                 Destroy(obj);
             }

@@ -60,7 +60,7 @@ public static class GeneralBll
     }
 
     // True when the prop's number is above the level reached: not carried yet.
-    public static bool Numeric_comparison_Porps(string name)
+    public static bool Numeric_comparison_Props(string name)
     {
         return int.Parse(name.Replace("Props", "")) > PlayerPrefs.GetInt("CheckPoint");
     }
@@ -100,7 +100,7 @@ public static class GeneralBll
         return General.Query_Value(typeof(PageEnum.Pagename), button.name) > PlayerPrefs.GetInt("CheckPoint");
     }
 
-    public static void CheckePoint(int scene, GameObject page, AudioSource audio)
+    public static void CheckPoint(int scene, GameObject page, AudioSource audio)
     {
         GeneralInterface.hide_active(page);
         StartPage_Load(scene, audio);
