@@ -125,8 +125,7 @@ namespace rensarix.ad
                 System.Delegate[] ds = completed_event.GetInvocationList();
                 foreach(System.Delegate d in ds)
                 {
-                    var handler = d as Handler;
-                    completed_event -= handler;
+                    completed_event -= d as Handler;
                 }
             }
             if (skipped_event != null)
@@ -134,8 +133,7 @@ namespace rensarix.ad
                 System.Delegate[] ds = skipped_event.GetInvocationList();
                 foreach (System.Delegate d in ds)
                 {
-                    var handler = d as Handler;
-                    skipped_event -= handler;
+                    skipped_event -= d as Handler;
                 }
             }
             if (failed_event != null)
@@ -143,8 +141,7 @@ namespace rensarix.ad
                 System.Delegate[] ds = failed_event.GetInvocationList();
                 foreach (System.Delegate d in ds)
                 {
-                    var handler = d as Handler;
-                    failed_event -= handler;
+                    failed_event -= d as Handler;
                 }
             }
         }

@@ -19,8 +19,7 @@ namespace rensarix.easy_debug{
         public void OnClickBtn(){
             // Logs the name of whatever the event system has selected, which is expected to be the
             // clicked button.
-            GameObject button_text_go = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
-            DebugControl.Instance.AddOneDebug(button_text_go.name, type, size);
+            DebugControl.Instance.AddOneDebug(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name, type, size);
         }
 
 

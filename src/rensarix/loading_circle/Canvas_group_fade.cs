@@ -32,8 +32,7 @@ namespace rensarix.loading_circle
             while (elapsedTime <= duration)
             {
                 elapsedTime += Time.deltaTime;
-                float t = Mathf.Lerp(from, to, elapsedTime / duration);
-                canvas_group.alpha = t;
+                canvas_group.alpha = Mathf.Lerp(from, to, elapsedTime / duration);
                 yield return null;
             }
             // Forces the exact end value whatever the frame timing.
@@ -56,8 +55,7 @@ namespace rensarix.loading_circle
             while (elapsedTime <= duration)
             {
                 elapsedTime += Time.deltaTime;
-                float t = Mathf.Lerp(from, to, elapsedTime / duration);
-                canvas_group.alpha = t;
+                canvas_group.alpha = Mathf.Lerp(from, to, elapsedTime / duration);
                 yield return null;
             }
             canvas_group.alpha = to;
@@ -77,8 +75,7 @@ namespace rensarix.loading_circle
             while (elapsedTime <= duration)
             {
                 elapsedTime += Time.deltaTime;
-                float t = Mathf.Lerp(from, to, elapsedTime / duration);
-                canvas_group.alpha = t;
+                canvas_group.alpha = Mathf.Lerp(from, to, elapsedTime / duration);
                 yield return null;
             }
             canvas_group.alpha = to;
