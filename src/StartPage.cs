@@ -165,6 +165,6 @@ public class StartPage : MonoBehaviour
     /// </summary>
     public void StartPageLoad()
     {
-        GeneralBll.StartPage_Load(0,Audio);
+        GeneralBll.StartPage_Load((int)Assets._Script.General.PageEnum.Pagename.Game, Audio);
     }
 }
